@@ -1,0 +1,8 @@
+using System.Windows.Forms;
+
+namespace WelriNo.Forms
+{
+	public class EWebBrowser : WebBrowser
+	{
+	}
+}
