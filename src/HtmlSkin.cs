@@ -13,7 +13,7 @@ namespace WelriNo.Forms
 			Ewb=wb;
 			Ewb.Dock=System.Windows.Forms.DockStyle.Fill;
 			this.Controls.Add(Ewb);
-			// Each Run call subscribes again, so repeated calls make the override run repeatedly.
+			Ewb.DocumentCompleted-=new WebBrowserDocumentCompletedEventHandler(Ewb_DocumentCompleted);
 			Ewb.DocumentCompleted+=new WebBrowserDocumentCompletedEventHandler(Ewb_DocumentCompleted);
 		}
 
