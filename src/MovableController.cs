@@ -319,8 +319,8 @@ namespace WelriNo.Forms
 		private LocationKind GetLocationKind( Point aCursorLocation )
 		{
 			LocationKind resultKind;
-			if ( ( aCursorLocation.X <= 0 && Control.Width < aCursorLocation.X )
-				|| ( aCursorLocation.Y <= 0 && Control.Height < aCursorLocation.Y ) )
+			if ( ( aCursorLocation.X < 0 || Control.Width < aCursorLocation.X )
+				|| ( aCursorLocation.Y < 0 || Control.Height < aCursorLocation.Y ) )
 			{
 				resultKind = LocationKind.Outer;
 			}
